@@ -47,6 +47,12 @@ namespace Calritor.TimeFlash
         public string ValueFreqRangeString { get; set; }
     }
 
+    public class ComboBoxItemPart
+    {
+        public PartDataStruct ValuePartData { get; set; }
+        public string ValuePartString { get; set; }
+    }
+
     public class ComboBoxItemTemperatureRange
     {
         public TempRangeEnum ValueTempRangeEnum { get; set; }

@@ -1,0 +1,39 @@
+using System.Text;
+using System.Windows;
+using Calritor.TimeFlash.Properties;
+
+namespace Calritor.TimeFlash
+{
+    public partial class App : Application
+    {
+        /// <summary>
+        /// The slot in Settings.RegisteredFlag that records this registration.
+        /// </summary>
+        private const int registrationSlot = 0;
+
+        private UserInput userInput = new UserInput();
+
+        public UserInput UserInput
+        {
+            get { return userInput; }
+        }
+
+        /// <summary>
+        /// Uploads the registration as a text file. The flag in Settings is set once the server has it.
+        /// </summary>
+        public void RegisterDevice()
+        {
+            string registration = "Name: " + userInput.Name + "\r\n"
+                + "Organization: " + userInput.Organization + "\r\n"
+                + "Software version: " + userInput.SoftwareVersion + "\r\n";
+            AsyncFtpClient.UploadFile("Registration.txt", Encoding.UTF8.GetBytes(registration), registrationSlot);
+        }
+
+        protected override void OnExit(ExitEventArgs e)
+        {
+            // Keeps the registration flag for the next start.
+            Settings.Default.Save();
+            base.OnExit(e);
+        }
+    }
+}
