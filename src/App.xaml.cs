@@ -19,6 +19,32 @@ namespace Calritor.TimeFlash
         }
 
         /// <summary>
+        /// Shows the splash, which shows the main window when it closes, and starts the update check.
+        /// Registration opens over the main window until the registration has reached the server.
+        /// </summary>
+        protected override void OnStartup(StartupEventArgs e)
+        {
+            base.OnStartup(e);
+            MainWindow = new MainWindow();
+            if (!Settings.Default.RegisteredFlag[registrationSlot])
+            {
+                MainWindow.ContentRendered += delegate
+                {
+                    new Registration { Owner = MainWindow }.Show();
+                };
+            }
+
+            AsyncUpdater.CheckForUpdates();
+
+            // With no timeout the splash has already closed in its constructor.
+            Splash splash = new Splash();
+            if (Settings.Default.SplashScreenTimeout > 0)
+            {
+                splash.Show();
+            }
+        }
+
+        /// <summary>
         /// Uploads the registration as a text file. The flag in Settings is set once the server has it.
         /// </summary>
         public void RegisterDevice()

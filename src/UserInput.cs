@@ -50,6 +50,35 @@ namespace Calritor.TimeFlash
 
         public List<string> PartListStrings { get; private set; }
 
+        /// <summary>
+        /// The part code as typed, such as P100-012.3456T; PartNumberValidator parses it.
+        /// </summary>
+        public string PartCode { get; set; } = string.Empty;
+
+        /// <summary>
+        /// The highest supply current a part may draw, in thousandths of a mA.
+        /// </summary>
+        public int CurrentLimit { get; set; } = 10000;
+
+        /// <summary>
+        /// The largest deviation from the programmed frequency, in ppm.
+        /// </summary>
+        public int DeviationLimit { get; set; } = 100;
+
+        public ToleranceEnum Tolerance { get; set; }
+
+        public DriveStrengthEnum DriveStrength { get; set; }
+
+        public InputControlEnum InputControl { get; set; }
+
+        public OutputStandardEnum OutputStandard { get; set; }
+
+        public P5P6DriveStrengthEnum P5P6DriveStrength { get; set; }
+
+        public FreqRangeEnum FreqRange { get; set; }
+
+        public TempRangeEnum TempRange { get; set; }
+
         public bool QuickMeasure
         {
             get { return quickMeasure; }
