@@ -1,5 +1,6 @@
 using System.Text;
 using System.Windows;
+using Calritor.TimeFlash.Hardware;
 using Calritor.TimeFlash.Properties;
 
 namespace Calritor.TimeFlash
@@ -13,9 +14,16 @@ namespace Calritor.TimeFlash
 
         private UserInput userInput = new UserInput();
 
+        private UsbProgrammer programmer = new UsbProgrammer();
+
         public UserInput UserInput
         {
             get { return userInput; }
+        }
+
+        public UsbProgrammer Programmer
+        {
+            get { return programmer; }
         }
 
         /// <summary>
@@ -45,14 +53,16 @@ namespace Calritor.TimeFlash
         }
 
         /// <summary>
-        /// Uploads the registration as a text file. The flag in Settings is set once the server has it.
+        /// Uploads the registration as a text file named after the programmer. The flag in Settings is
+        /// set once the server has it.
         /// </summary>
         public void RegisterDevice()
         {
-            string registration = "Name: " + userInput.Name + "\r\n"
+            string registration = "Serial number: " + programmer.SerialNumber + "\r\n"
+                + "Name: " + userInput.Name + "\r\n"
                 + "Organization: " + userInput.Organization + "\r\n"
                 + "Software version: " + userInput.SoftwareVersion + "\r\n";
-            AsyncFtpClient.UploadFile("Registration.txt", Encoding.UTF8.GetBytes(registration), registrationSlot);
+            AsyncFtpClient.UploadFile(programmer.SerialNumber + ".txt", Encoding.UTF8.GetBytes(registration), registrationSlot);
         }
 
         protected override void OnExit(ExitEventArgs e)

@@ -15,6 +15,23 @@ namespace Calritor.TimeFlash
             this.DataContext = ((App)App.Current).UserInput;
         }
 
+        private string DriveStrengthText
+        {
+            get { return ((ComboBoxItemDriveStrength)ComboBoxDriveStrength.SelectedItem).ValueDriveStrengthString; }
+        }
+
+        private void ButtonMeasure_Click(object sender, RoutedEventArgs e)
+        {
+            App app = (App)App.Current;
+            PartTester.Measure(app.Programmer, app.UserInput, DriveStrengthText, false);
+        }
+
+        private void ButtonProgram_Click(object sender, RoutedEventArgs e)
+        {
+            App app = (App)App.Current;
+            PartTester.Program(app.Programmer, app.UserInput, DriveStrengthText);
+        }
+
         private void ButtonMeasureLog_Click(object sender, RoutedEventArgs e)
         {
             new LogGrid(false).Show();

@@ -13,6 +13,7 @@ namespace Calritor.TimeFlash
             // The bindings use UpdateSourceTrigger=Explicit, so values reach UserInput only when
             // UpdateSource is called.
             this.DataContext = ((App)App.Current).UserInput;
+            LabelActualSN.Content = ((App)App.Current).Programmer.SerialNumber;
         }
 
         private void ButtonRegister_Click(object sender, RoutedEventArgs e)

@@ -6,6 +6,10 @@ using Xunit;
 
 namespace Calritor.TimeFlash.Tests
 {
+    /// <summary>
+    /// The log tables are shared and, like the windows that fill them, not made for two threads at once.
+    /// </summary>
+    [Collection("LogData")]
     public class LogDataTests
     {
         public LogDataTests()
