@@ -156,7 +156,8 @@ namespace Calritor.TimeFlash
 			}
 			catch (Exception ex)	// derived Exceptions: InvalidOperationExceptiion, MissingMemberException, PlatformNotSupportedException, ObjectDisposedException
 			{
-				// If the stream could not be retrieved, continue
+				// If the stream could not be retrieved or written, release the connection and continue
+				ftpState.FtpRequest.Abort();
 				Trace.WriteLine ("Could not upload registration information.", "AsyncFtpClient");
 			}
 		}

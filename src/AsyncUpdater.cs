@@ -39,6 +39,7 @@ namespace Calritor.TimeFlash
 		private static UpdaterState UpdateCheck()
 		{
 			UpdaterState updaterState = new UpdaterState();
+			XmlReader reader = null;
 
 			try
 			{
@@ -47,7 +48,7 @@ namespace Calritor.TimeFlash
 				xmlResolver.Credentials = new NetworkCredential(ApplicationParameters.FtpUploadUser, ApplicationParameters.FtpUploadPassword);
 				XmlReaderSettings readerSettings = new XmlReaderSettings();
 				readerSettings.XmlResolver = xmlResolver;
-				XmlReader reader = XmlReader.Create(ApplicationParameters.VersionUri, readerSettings);
+				reader = XmlReader.Create(ApplicationParameters.VersionUri, readerSettings);
 
 				// XML File Structure:
 				//		Product				(products are sequential)
@@ -90,6 +91,12 @@ namespace Calritor.TimeFlash
 			{
 				// don't communicate this failure to the user, because we might just not be connected to
 				// the internet
+			}
+			finally
+			{
+				// closing the reader closes the stream it downloads
+				if (reader != null)
+					reader.Close();
 			}
 
 			return updaterState;

@@ -57,7 +57,7 @@ namespace Calritor.TimeFlash
             try
             {
                 // Reverses Convert, so 2.5 becomes 2500. Any fraction beyond that is truncated.
-                return (int)(System.Convert.ToDouble(value) * 1000);
+                return (int)(System.Convert.ToDecimal(value) * 1000);
             }
             catch
             {

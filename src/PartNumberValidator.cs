@@ -103,9 +103,8 @@ namespace Calritor.TimeFlash
                     frequencySubstring = frequencySubstring.Substring(0, frequencySubstring.Length - 1);
                 }
 
-                // Parsing follows the current culture, so the '.' is read as the decimal separator
-                // only where the culture uses one.
-                retValue = Convert.ToDouble(frequencySubstring);
+                // The code always writes '.' as the decimal separator, whatever the culture.
+                retValue = Convert.ToDouble(frequencySubstring, System.Globalization.CultureInfo.InvariantCulture);
             }
             return retValue;
         }
