@@ -21,8 +21,7 @@ namespace Calritor.TimeFlash
             // not rebuild the tables.
             logData = this;
             dtMeasureDataLog = new System.Data.DataTable("MeasureDataLog");
-            // RowType comes first. The grid hides it by the literal name "RowType", so renaming
-            // typeColumn breaks that.
+            // RowType comes first. The grid hides it.
             dtMeasureDataLog.Columns.Add(typeColumn);
             dtMeasureDataLog.Columns.Add(Branding.Properties.Resources.GridTimeStampColumn);
             dtMeasureDataLog.Columns.Add(Branding.Properties.Resources.GridPartColumn);

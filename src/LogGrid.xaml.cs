@@ -86,9 +86,8 @@ namespace Calritor.TimeFlash
 
         private void DataLogGrid_AutoGeneratingColumn(object sender, DataGridAutoGeneratingColumnEventArgs e)
         {
-            // This literal has to match LogData.typeColumn, or the row-type column becomes
-            // visible.
-            if(e.PropertyName == "RowType")
+            // The row-type column is for the export only.
+            if(e.PropertyName == LogData.typeColumn)
             {
                 e.Cancel = true;
             }
