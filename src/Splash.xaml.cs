@@ -20,7 +20,7 @@ namespace Calritor.TimeFlash
             InitializeComponent();
             
             // set up a timer so the splash screen automatically takes down when timeout expires
-            int timeOut = (int)(Settings.Default.SplashScreenTimeout);
+            int timeOut = Settings.Default.SplashScreenTimeout;
             if (timeOut > 0)
             {
                 // One-shot: the period of Timeout.Infinite means it fires once after timeOut ms.
@@ -71,7 +71,7 @@ namespace Calritor.TimeFlash
             {
                 AnimationTimeline fadeOutAnimation;
 
-                int timeOut = (int)(Settings.Default.SplashScreenTimeout);
+                int timeOut = Settings.Default.SplashScreenTimeout;
                 
                 if (timeOut > 0)
                 {
@@ -97,7 +97,7 @@ namespace Calritor.TimeFlash
             AnimationTimeline fadeInAnimation;
             fCanClose = false;
 
-            int timeOut = (int)(Settings.Default.SplashScreenTimeout);
+            int timeOut = Settings.Default.SplashScreenTimeout;
 
             if (timeOut > 0)
             {
