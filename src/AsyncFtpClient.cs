@@ -103,7 +103,7 @@ namespace Calritor.TimeFlash
 			// Create the state of the upload and begin asynchronously getting the request stream
 			FtpState ftpState = new FtpState(ftpRequest, buffer, iRegSN);
 			DoubleAsyncGetRequestStream doubleAsyncGetRequestStream = ftpRequest.BeginGetRequestStream;
-			IAsyncResult result = doubleAsyncGetRequestStream.BeginInvoke(GetStreamCallback, ftpState, DoubleAsyncGetRequestStreamCallback, null);
+			doubleAsyncGetRequestStream.BeginInvoke(GetStreamCallback, ftpState, DoubleAsyncGetRequestStreamCallback, null);
 		}
 
 

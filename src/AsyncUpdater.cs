@@ -26,7 +26,7 @@ namespace Calritor.TimeFlash
 		public static void CheckForUpdates()
 		{
 			AsyncUpdateCheck updateCheck = UpdateCheck;
-			IAsyncResult result = updateCheck.BeginInvoke(UpdateCheckResult, null);
+			updateCheck.BeginInvoke(UpdateCheckResult, null);
 		}
 
 
