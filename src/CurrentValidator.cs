@@ -67,9 +67,9 @@ namespace Calritor.TimeFlash
 
         public override ValidationResult Validate(object value, System.Globalization.CultureInfo cultureInfo)
         {
-            App ts = Application.Current as App;
-            UserInput ui =  ts?.UserInput;
-            bool qm = ui != null && ui.QuickMeasure;
+            App app = Application.Current as App;
+            UserInput ui =  app?.UserInput;
+            bool quickMeasure = ui != null && ui.QuickMeasure;
             // {0} and {1} in the message are filled with MinRange and MaxRange.
             string message = string.Format(requirementMessage, MinRange, MaxRange);
 
@@ -79,7 +79,7 @@ namespace Calritor.TimeFlash
                 current = System.Convert.ToDouble(value);
                 // Quick measure skips the range check. Otherwise zero and negative values are
                 // rejected even if MinRange allows them.
-                if(qm || ((current > 0) && (current >= MinRange) && (current <= MaxRange)))
+                if(quickMeasure || ((current > 0) && (current >= MinRange) && (current <= MaxRange)))
                 {
                     return new ValidationResult(true, null);
                 }

@@ -64,13 +64,13 @@ namespace Calritor.TimeFlash
             string message = string.Format(requirementMessage, MaxRange);
             try
             {
-                App ts = Application.Current as App;
-                UserInput ui =  ts?.UserInput;
-                bool qm = ui != null && ui.QuickMeasure;
+                App app = Application.Current as App;
+                UserInput ui =  app?.UserInput;
+                bool quickMeasure = ui != null && ui.QuickMeasure;
                 // Only the magnitude is checked, after truncation, so -5.9 is compared as 5.
                 uint deviation = (uint)Math.Abs(System.Convert.ToDouble(value));
                 // Quick measure accepts any value that converts to a number.
-                if (qm || (deviation <= MaxRange))
+                if (quickMeasure || (deviation <= MaxRange))
                 {
                     return new ValidationResult(true, null);
                 }
