@@ -30,7 +30,7 @@ namespace Calritor.TimeFlash
         public double GetFrequency(string value)
         {
             double retValue = -1;
-            string str = value.ToString();
+            string str = value;
             string frequencySubstring = string.Empty;
 
             int dashMarkIndex = str.IndexOf('-');

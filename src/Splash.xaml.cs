@@ -60,7 +60,7 @@ namespace Calritor.TimeFlash
         protected override void OnClosed(EventArgs e)
         {
             base.OnClosed(e);
-            ((App)(App.Current)).MainWindow.Show();
+            App.Current.MainWindow.Show();
         }
 
         private void Window_Closing(object sender, System.ComponentModel.CancelEventArgs e)
